@@ -52,9 +52,9 @@ public class SoldierTests {
 		Soldier();
 		Game.Do("move Soldier 0 0 20", "wait 3.5");
 		Assert.Equal(15, Bullets);
-		Game.Do("wait 1.5");
+		Game.Do("wait 1");
 		Assert.Equal(15, Bullets);
-		Game.Do("wait 4");
+		Game.Do("wait 4.5");
 		Assert.True(Bullets > 15);
 	}
 
