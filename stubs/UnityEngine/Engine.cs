@@ -54,7 +54,7 @@ namespace UnityEngine {
 				Call(i.b, i.method);
 			}
 			foreach (MonoBehaviour b in Live(true)) Call(b, "Update");
-			var colliders = scene.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider>()).ToList();
+			var colliders = Active<Collider>().ToList();
 			var now = (from a in colliders where a.isTrigger from c in colliders
 				where c.gameObject != a.gameObject && Vector3.Distance(a.transform.position, c.transform.position) <= a.radius + c.radius
 				select (a, c)).ToHashSet();
@@ -78,8 +78,10 @@ namespace UnityEngine {
 			Debug.Log("Loaded level " + i + " " + levels[i].name);
 		}
 
-		static List<MonoBehaviour> Live(bool started) => scene.Where(o => o.activeSelf)
-			.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.started == started).ToList();
+		/// <summary>The components of type T on the scene's active objects.</summary>
+		public static IEnumerable<T> Active<T>() => scene.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>());
+
+		static List<MonoBehaviour> Live(bool started) => Active<MonoBehaviour>().Where(b => b.enabled && b.started == started).ToList();
 
 		static void Call(MonoBehaviour b, string method, params object[] args) =>
 			b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, args);

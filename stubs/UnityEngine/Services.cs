@@ -141,7 +141,7 @@ namespace UnityEngine {
 			Vector3 d = end - start;
 			float nearest = 2;
 			hitInfo = new RaycastHit();
-			foreach (Collider c in Engine.scene.Where(o => o.activeSelf && (layerMask & 1 << o.layer) != 0).SelectMany(o => o.components.OfType<Collider>())) {
+			foreach (Collider c in Engine.Active<Collider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0)) {
 				Vector3 f = start - c.transform.position;
 				float a = Vector3.Dot(d, d), b = 2 * Vector3.Dot(f, d), k = Vector3.Dot(f, f) - c.radius * c.radius, disc = b * b - 4 * a * k;
 				if (k <= 0 || disc < 0) continue;
