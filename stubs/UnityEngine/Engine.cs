@@ -164,6 +164,5 @@ namespace UnityEngine {
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public void Translate(Vector3 v) => position = position + rotation * v;
-		public Vector3 TransformDirection(Vector3 v) => rotation * v;
 	}
 }

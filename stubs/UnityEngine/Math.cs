@@ -17,8 +17,6 @@ namespace UnityEngine {
 		public Vector3 normalized => magnitude > 0 ? this * (1 / magnitude) : this;
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-		public static float Angle(Vector3 a, Vector3 b) =>
-			Quaternion.Degrees(Math.Acos(Math.Clamp(Dot(a.normalized, b.normalized), -1, 1)));
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
