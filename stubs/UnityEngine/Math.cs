@@ -34,7 +34,7 @@ namespace UnityEngine {
 		}
 
 		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-		public static float Degrees(double radians) => (float)(radians * 180 / Math.PI);
+		static float Degrees(double radians) => (float)(radians * 180 / Math.PI);
 		static float Wrap(double radians) => (Degrees(radians) % 360 + 360) % 360;
 
 		static Quaternion Axis(float degrees, float x, float y, float z) {
